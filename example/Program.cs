@@ -96,6 +96,7 @@ public static class Host
                 o.GetComponent<Text>() is Text t ? $"\"{t.text}\"" : null,
                 o.GetComponent<Slider>() is Slider v ? "value " + v.value : null,
                 o.GetComponent<AudioSource>() is { isPlaying: true } ? "playing" : null,
+                o.GetComponent<Rigidbody2D>() != null ? $"at ({o.transform.position.x:0.##}, {o.transform.position.y:0.##})" : null,
             }.Where(part => part != null);
             Console.WriteLine($"  {o.name} {string.Join(", ", seen)}".TrimEnd());
         }
