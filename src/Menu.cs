@@ -66,7 +66,7 @@ public class Menu : MonoBehaviour
         }
         // On the first load the scene's own object is renamed "CurrentMusic", so later menus and
         // playMusic can find it.
-        if (GameObject.Find("BackgroundMusic"))
+        else if (GameObject.Find("BackgroundMusic"))
         {
             BackgroundMusic = GameObject.Find("BackgroundMusic");
             BackgroundMusic.name = "CurrentMusic";
