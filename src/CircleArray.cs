@@ -50,7 +50,7 @@ public class CircleArray : MonoBehaviour
                 // any of the twelve colours.
                 if (score.currentscore >= 60)
                 {
-                    circles[i].GetComponent<Renderer>().material.color = colours[UnityEngine.Random.Range(0, 12)];
+                    circles[i].GetComponent<Renderer>().material.color = colours[UnityEngine.Random.Range(0, colours.Length)];
                 }
                 if (circles[i].GetComponent<Renderer>().material.color == MasterCircle.GetComponent<Renderer>().material.color)
                 {

@@ -73,7 +73,7 @@ public class HowToMenu : MonoBehaviour
         for (int i = 0; i < circles.Length; i++)
         {
             // The upper bound is exclusive, so all nine palette entries can be chosen.
-            circles[i].GetComponent<Renderer>().material.color = colours[UnityEngine.Random.Range(0, 9)];
+            circles[i].GetComponent<Renderer>().material.color = colours[UnityEngine.Random.Range(0, colours.Length)];
         }
     }
 }

@@ -164,7 +164,7 @@ public class Menu : MonoBehaviour
     {
         for (int i = 0; i < circles.Length; i++)
         {
-            circles[i].GetComponent<Renderer>().material.color = colours[UnityEngine.Random.Range(0, 9)];
+            circles[i].GetComponent<Renderer>().material.color = colours[UnityEngine.Random.Range(0, colours.Length)];
         }
     }
 
