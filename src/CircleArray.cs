@@ -157,7 +157,7 @@ public class CircleArray : MonoBehaviour
                         {
                             for (int i = 0; i < circles.Length; i++)
                             {
-                                circles[i].gameObject.SendMessage("TurnOn");
+                                circles[i].SendMessage("TurnOn");
                             }
                            
                         }

@@ -27,8 +27,7 @@ public class Menu : MonoBehaviour
     {
         // GetInt returns 0 when the key is missing, so a fresh install takes the first branch and
         // gets the default difficulty of 2.
-        int playerPref = PlayerPrefs.GetInt("HasPlayed");
-        if (playerPref == 0)
+        if (PlayerPrefs.GetInt("HasPlayed") == 0)
         {
             // Setting the slider value may fire its change handler, which is likely how difficulty
             // and "diff" get stored on the first run.
@@ -42,8 +41,8 @@ public class Menu : MonoBehaviour
         }
         Debug.Log("difficulty = " + CircleArray.difficulty);
         settingsCanvas.SetActive(false);
-        addSound = PlayerPrefs.GetInt("addSound") == 1 ? true : false;
-        addMusic = PlayerPrefs.GetInt("addMusic") == 1 ? true : false;
+        addSound = PlayerPrefs.GetInt("addSound") == 1;
+        addMusic = PlayerPrefs.GetInt("addMusic") == 1;
         
         InvokeRepeating("waittoChange", 1, 1);
         sound = addSound;

@@ -50,12 +50,12 @@ public class score : MonoBehaviour
         {
             if (GoBack)
             {
-                Advertisement.Show("video", (new ShowOptions() { resultCallback = HandleAdResult }));
+                Advertisement.Show("video", new ShowOptions() { resultCallback = HandleAdResult });
                 doneAdforMenu = true;
             }
             else
             {
-                Advertisement.Show("video", (new ShowOptions() { resultCallback = HandleAdResult }));
+                Advertisement.Show("video", new ShowOptions() { resultCallback = HandleAdResult });
             }
         }
     }
