@@ -11,7 +11,7 @@ public class CircleArray : MonoBehaviour
 
     public Sprite[] theSplats;
     public GameObject[] checks;  
-    bool verify = false;
+    bool matchFound = false;
     public GameObject background;
     public GameObject GOCanvas;
     public AudioSource tapSound;
@@ -39,7 +39,7 @@ public class CircleArray : MonoBehaviour
 
         do
         {
-            verify = false;
+            matchFound = false;
             for (int i = 0; i < circles.Length; i++)
             {
                 circles[i].GetComponent<SpriteRenderer>().sprite = theSplats[UnityEngine.Random.Range(0, 4)];
@@ -56,14 +56,14 @@ public class CircleArray : MonoBehaviour
                 {
                     // From a score of 10, a second match steps i back and rerolls that splat, so
                     // the target mostly ends up on a single splat.
-                    if (score.currentscore >= 10 && verify)
+                    if (score.currentscore >= 10 && matchFound)
                     {
                         i--;
                     }
-                    verify = true;
+                    matchFound = true;
                 }
             } 
-        } while (!verify);
+        } while (!matchFound);
         // The timer resets to the difficulty value in seconds, so setting 1 gives a one-second
         // round and 3 gives three.
         timeLimit = difficulty;
@@ -134,10 +134,10 @@ public class CircleArray : MonoBehaviour
             {
                 /*when the mouse is clicked, we check if the object being clicked on
                 matches the colour. If so, score goes up. If not, it counts as a mistake*/
-                Vector3 ray = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                Vector2 rayV2 = new Vector2(ray.x, ray.y);
+                Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector2 worldPoint2D = new Vector2(worldPoint.x, worldPoint.y);
 
-                RaycastHit2D hit = Physics2D.Raycast(rayV2, Vector2.zero);
+                RaycastHit2D hit = Physics2D.Raycast(worldPoint2D, Vector2.zero);
                 if (hit.collider != null)
                 {
                     Debug.Log(hit.collider.gameObject.name);

@@ -19,8 +19,8 @@ public class cameraShake : MonoBehaviour {
 	void Update () {
 		// Shake starts at 0, so it jitters a single frame at load before going negative.
 		if(shake >= 0){
-			Vector2 temp = Random.insideUnitCircle * shakeamount;
-			transform.position = new Vector3(transform.position.x + temp.x, transform.position.y+ temp.y,transform.position.z);
+			Vector2 offset = Random.insideUnitCircle * shakeamount;
+			transform.position = new Vector3(transform.position.x + offset.x, transform.position.y+ offset.y,transform.position.z);
 			shake -= Time.deltaTime;
 		}
 		else if(isShaking){

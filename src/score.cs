@@ -15,7 +15,7 @@ public class score : MonoBehaviour
     public Text highscoreText;
     public static bool replay = false;
     public static bool playAgain = true;
-    bool AddIsPlaying, AddIsPlaying2;
+    bool adSeen, adSeenForMenu;
     bool doneAdforMenu = false;
     public GameObject ResumeCanvas;
     public static int deadcount = 0;
@@ -96,21 +96,21 @@ public class score : MonoBehaviour
         {
             case ShowResult.Finished:
                 Debug.Log("load game");
-                AddIsPlaying = true;
+                adSeen = true;
                 if (doneAdforMenu)
                 {
                     // Set only when the ad came from Back, so Update goes to the menu and not a
                     // new round.
-                    AddIsPlaying2 = true;
+                    adSeenForMenu = true;
                 }
                 playAgain = false;
                 break;
             case ShowResult.Skipped:
                 Debug.Log("load game");
-                AddIsPlaying = true;
+                adSeen = true;
                 if (doneAdforMenu)
                 {
-                    AddIsPlaying2 = true;
+                    adSeenForMenu = true;
                 }
                 playAgain = false;
                 break;
@@ -136,7 +136,7 @@ public class score : MonoBehaviour
             deadcount = 0;
         }
         scoreText.text = "Score: " + currentscore;
-        if (AddIsPlaying2)
+        if (adSeenForMenu)
         {
             if (!Advertisement.isShowing)
             {
@@ -144,7 +144,7 @@ public class score : MonoBehaviour
                 
             }
         }
-        else if (AddIsPlaying)
+        else if (adSeen)
         {
             if (!Advertisement.isShowing)
             {
