@@ -55,7 +55,7 @@ public class CircleArray : MonoBehaviour
                 if (circles[i].GetComponent<Renderer>().material.color == MasterCircle.GetComponent<Renderer>().material.color)
                 {
                     // From a score of 10, a second match steps i back and rerolls that splat, so
-                    // the target mostly ends up on a single splat.
+                    // the target ends up on a single splat.
                     if (score.currentscore >= 10 && matchFound)
                     {
                         i--;

@@ -29,8 +29,8 @@ public class Menu : MonoBehaviour
         // gets the default difficulty of 2.
         if (PlayerPrefs.GetInt("HasPlayed") == 0)
         {
-            // Setting the slider value may fire its change handler, which is likely how difficulty
-            // and "diff" get stored on the first run.
+            // Setting the slider value fires its change handler, adjustDelay, which stores
+            // difficulty and "diff" on the first run.
             diffSlider.value = 2;
             PlayerPrefs.SetInt("HasPlayed", 1);
         }
